@@ -1,0 +1,28 @@
+using AutoMapper;
+using VelraTro.AutoMapper;
+using VelraTro.Security.Hardware.SophGo.Request;
+using VelraTro.Security.Model;
+using System.Diagnostics.CodeAnalysis;
+
+namespace VelraTro.Security.Hardware.SophGo;
+
+[ExcludeFromCodeCoverage]
+class AutoMapperConfigure : AutoMapperConfiguration
+{
+    public override void Configure()
+    {
+        base.CreateMap<AlarmUploadRequest, AIListItem>()
+            .ForMember(d => d.Channel, opt => opt.MapFrom(s => s.BoardId))
+            .ForMember(d => d.Type, opt => opt.MapFrom(s => s.GetAIType()))
+            .ForMember(d => d.ImageUrl, opt => opt.MapFrom(s => !s.LocalLabeledPath.HasVal() ? s.LocalRawPath : s.LocalLabeledPath))
+            .ForMember(d => d.ImageMD5, opt => opt.MapFrom(s => s.GetImageMd5()))
+            .ForMember(d => d.ImageWidth, opt => opt.MapFrom(s => s.GetLabelePositionX()))
+            .ForMember(d => d.ImageHeight, opt => opt.MapFrom(s => s.GetLabelePositionY()))
+            .ForMember(d => d.PositionX, opt => opt.MapFrom(s => s.GetLabelePositionX()))
+            .ForMember(d => d.PositionY, opt => opt.MapFrom(s => s.GetLabelePositionY()))
+            .ForMember(d => d.Width, opt => opt.MapFrom(s => s.GetLabeleWidth()))
+            .ForMember(d => d.Height, opt => opt.MapFrom(s => s.GetLabeleHeight()))
+            .ForMember(d => d.Message, opt => opt.MapFrom(s => s.Summary))
+            .ForMember(d => d.Time, opt => opt.MapFrom(s => s.Time));
+    }
+}

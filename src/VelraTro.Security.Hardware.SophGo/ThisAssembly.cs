@@ -1,0 +1,8 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace VelraTro.Security.Hardware.SophGo;
+
+[ExcludeFromCodeCoverage]
+class ThisAssembly
+{
+}

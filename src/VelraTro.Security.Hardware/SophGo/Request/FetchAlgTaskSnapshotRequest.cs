@@ -1,0 +1,9 @@
+namespace VelraTro.Security.Hardware.SophGo.Request
+{
+    public class FetchAlgTaskSnapshotRequest : BaseMqttSetRequest
+    {
+        public override string Event => "/alg_task_snap";
+
+        public string AlgTaskSession { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelraTro.Security.Hardware.SophGo.Request
+{
+    public class PushLogRequest : BaseMqttPushRequest
+    {
+        public string Content { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelraTro.Security.Hardware.SophGo.Response
+{
+    public class SetAlgTaskConfigResponse : BaseMqttResponse
+    {
+        public string AlgTaskSession { get; set; }
+    }
+}

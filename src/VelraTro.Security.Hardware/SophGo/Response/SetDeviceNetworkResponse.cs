@@ -1,0 +1,6 @@
+namespace VelraTro.Security.Hardware.SophGo.Response
+{
+    public class SetDeviceNetworkResponse : BaseMqttResponse
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelraTro.Security.Hardware.SophGo.Response
+{
+    public class SetMediaConfigResponse : BaseMqttResponse
+    {
+        public string MediaName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using VelraTro.Security.Hardware.SophGo.Models;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+
+namespace VelraTro.Security.Hardware.SophGo.Response
+{
+    public class FetchConfigResponse : BaseMqttResponse<IEnumerable<ConfigListItem>>
+    {
+    }
+}

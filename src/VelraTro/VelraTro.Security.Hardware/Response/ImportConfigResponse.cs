@@ -1,0 +1,8 @@
+using System.Text.Json.Serialization;
+
+namespace VelraTro.Security.Hardware.SophGo.Response
+{
+    public class ImportConfigResponse : BaseMqttResponse
+    {
+    }
+}
