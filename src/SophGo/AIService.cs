@@ -1,5 +1,3 @@
-using VelraTro.Security.Extensions;
-using VelraTro.Security.Hardware.SophGo.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using System;

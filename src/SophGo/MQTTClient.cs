@@ -1,9 +1,7 @@
 using VelraTro.Security;
-using VelraTro.Security.Communications;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using MQTTnet;
-using MQTTnet.Client;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
@@ -32,7 +30,7 @@ namespace VelraTro.Security.Hardware.SophGo
 
         public MQTTClient(
             IHostApplicationLifetime appLifetime,
-            MqttFactory factory,
+            MqttClientFactory factory,
             ILogger<MQTTClient> logger,
             string server = "mqtt.broker.example",
             int port = 1883,

@@ -41,6 +41,8 @@ namespace VelraTro.Security.Hardware.SophGo.Subscriber
             if (!request.HasVal())
                 return;
 
+            await request.SaveImageAsync(cancellationToken);
+
             // 转换
             AIListItem item = ConvertHelper.Convert<AIListItem>(request);
 

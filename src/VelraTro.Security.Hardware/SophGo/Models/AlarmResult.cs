@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using VelraTro.Model;
 using System;
+using System.Drawing;
 
 namespace VelraTro.Security.Hardware.SophGo.Models
 {

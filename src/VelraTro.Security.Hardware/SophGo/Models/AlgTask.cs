@@ -1,5 +1,6 @@
 using VelraTro.Model;
 using System.Collections.Generic;
+using System.Drawing;
 
 namespace VelraTro.Security.Hardware.SophGo.Models
 {

@@ -6,7 +6,7 @@ using JsonIgnoreAttribute = System.Text.Json.Serialization.JsonIgnoreAttribute;
 
 namespace VelraTro.Security.Hardware.SophGo.Request
 {
-    public class AlarmUploadRequest : BasePushRequest
+    public partial class AlarmUploadRequest : BasePushRequest
     {
         public int Id { get; set; }
         public int DataId { get; set; }

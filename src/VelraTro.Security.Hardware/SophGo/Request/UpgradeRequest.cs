@@ -4,7 +4,7 @@ namespace VelraTro.Security.Hardware.SophGo.Request
 {
     public class UpgradeRequest : BaseMqttSetRequest
     {
-        public override string Event => " /app_upgrade_cmd";
+        public override string Event => "/app_upgrade_cmd";
         public UpgradeInfo Upgrade { get; set; }
     }
 }

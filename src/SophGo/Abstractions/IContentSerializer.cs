@@ -1,0 +1,6 @@
+namespace VelraTro.Security.Hardware.SophGo.Abstractions
+{
+    public interface IContentSerializer : VelraTro.Security.ModelBinding.IContentSerializer
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VelraTro.Security.Hardware.SophGo.Abstractions
+{
+    public interface IModelBinderFactory : VelraTro.Security.IModelBinderFactory
+    {
+    }
+}
