@@ -4,7 +4,6 @@ using DotNetCore.CAP;
 using Microsoft.Extensions.DependencyInjection;
 using System.Reflection;
 using VelraTro.Security;
-using VelraTro.Security.Model;
 
 namespace VelraTro.CAP
 {
@@ -40,14 +39,6 @@ namespace VelraTro.CAP
 
         // 设备帧由订阅者所属厂商的硬件服务绑定
         private object Bind(ICapSubscribe subscriber, ParameterInfo parameter, byte[] frame)
-        {
-            var device = new DeviceModel
-            {
-                DeviceType = DeviceType.AI,
-                ProducerCode = subscriber.GetType().GetCustomAttribute<HardwareProducerAttribute>()!.Code
-            };
-
-            return ((AIServiceBase)_provider.GetHardwareService(device)).Bind(parameter, frame);
-        }
+            => ((AIServiceBase)_provider.GetHardwareService(subscriber.GetType())).Bind(parameter, frame);
     }
 }

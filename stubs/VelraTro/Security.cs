@@ -46,6 +46,14 @@ namespace VelraTro.Security
         public static IHardwareService GetHardwareService(this IServiceProvider provider, DeviceModel device)
             => provider.GetServices<IHardwareService>()
                        .First(s => s.GetType().GetCustomAttribute<HardwareProducerAttribute>()?.Code == device.ProducerCode);
+
+        // 按服务类型上的 [HardwareProducer] 取同一厂商的 AI 硬件服务
+        internal static IHardwareService GetHardwareService(this IServiceProvider provider, Type producer)
+            => provider.GetHardwareService(new DeviceModel
+            {
+                DeviceType = DeviceType.AI,
+                ProducerCode = producer.GetCustomAttribute<HardwareProducerAttribute>()!.Code
+            });
     }
 
     public interface IModelBinderFactory
@@ -120,13 +128,7 @@ namespace VelraTro.Security
 
         protected async Task<bool> SetDeviceOnlineAsync(DeviceOnlineRequest model)
         {
-            var device = new DeviceModel
-            {
-                DeviceType = DeviceType.AI,
-                ProducerCode = GetType().GetCustomAttribute<HardwareProducerAttribute>()!.Code
-            };
-
-            return (await _provider.GetHardwareService(device).ExecuteAsync("SetDeviceOnline", model)).ChangeType<bool>();
+            return (await _provider.GetHardwareService(GetType()).ExecuteAsync("SetDeviceOnline", model)).ChangeType<bool>();
         }
 
         public Task StartAsync(CancellationToken cancellationToken) => SubscribeDeviceAsync(string.Empty, cancellationToken);
