@@ -293,6 +293,15 @@ namespace VelraTro.Security.Hardware.SophGo
 
                     await Task.Delay(delay, _appLifetime.ApplicationStopping);
                     await ConnectAsync();
+
+                    // Clean Session 重连后代理不保留订阅，需重新订阅
+                    if (_client.IsConnected)
+                    {
+                        foreach (var topic in _subscribes.Keys)
+                        {
+                            await _client.SubscribeAsync(new MqttTopicFilterBuilder().WithTopic(topic).WithAtMostOnceQoS().Build(), _appLifetime.ApplicationStopping);
+                        }
+                    }
                 }
                 catch (TaskCanceledException)
                 {

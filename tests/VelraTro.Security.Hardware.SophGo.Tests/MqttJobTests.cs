@@ -59,6 +59,23 @@ public class MqttJobTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task Heartbeats_still_arrive_after_the_broker_drops_the_connection()
+    {
+        // A client that takes over the plug-in's client id makes the broker drop it; it reconnects with a clean session.
+        using var takeover = new MqttClientFactory().CreateMqttClient();
+        await takeover.ConnectAsync(new MqttClientOptionsBuilder().WithTcpServer("127.0.0.1", _port).WithClientId("RenneVik.IoT.SophGo").Build());
+        await takeover.DisconnectAsync();
+        TestHost.Eventually(() => _host.Logs.Count(l => l.StartsWith("MQTT 连接成功")) == 2);
+
+        TestHost.Eventually(() =>
+        {
+            _box.PublishStringAsync("/board_ping", """{"BoardId":"box4","Time":1796909423750}""").Wait();
+            Thread.Sleep(200);
+            return _host.Records.Any(r => r.Model is DeviceOnlineRequest { Channel: "box4" });
+        });
+    }
+
+    [Fact]
     public async Task A_payload_that_is_not_json_is_logged_and_skipped()
     {
         await _box.PublishStringAsync("/board_ping", "not json");
