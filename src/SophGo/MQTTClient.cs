@@ -337,7 +337,7 @@ namespace VelraTro.Security.Hardware.SophGo
             var topic = e.ApplicationMessage.Topic;
             var content = e.ApplicationMessage.ConvertPayloadToString();
 
-            if (_subscribes.TryGetValue(topic, out var callback))
+            foreach (var callback in _subscribes.Where(s => MqttTopicFilterComparer.Compare(topic, s.Key) == MqttTopicFilterCompareResult.IsMatch).Select(s => s.Value))
             {
                 try
                 {

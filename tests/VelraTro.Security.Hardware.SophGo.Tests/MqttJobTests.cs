@@ -140,6 +140,9 @@ public class MqttJobTests : IAsyncLifetime
         Assert.Equal((5, "a"), (suit.SuitId, suit.Name));
         Assert.True(await Client.PublishAsync("/test/object", new SuitItem { SuitId = 6 }));
         Assert.Equal(6, (await Next(objects)).SuitId);
+        await Client.SubscribeAsync("/test/wild/+", value => strings.Writer.TryWrite(value));
+        Assert.True(await Client.PublishAsync("/test/wild/a", "wild"));
+        Assert.Equal("wild", await Next(strings));
 
         Assert.False(await Client.PublishAsync(" ", "body"));
         Assert.False(await Client.PublishAsync("/test/string", " "));
