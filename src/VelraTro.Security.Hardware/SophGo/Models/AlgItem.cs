@@ -11,7 +11,7 @@ namespace VelraTro.Security.Hardware.SophGo.Models
         public string LineDesc { get; set; }
         [JsonPropertyName("lineRequired")]
         [JsonProperty("lineRequired")]
-        public string LineRequired { get; set; }
+        public bool LineRequired { get; set; }
         [JsonPropertyName("majorId")]
         [JsonProperty("majorId")]
         public int MajorId { get; set; }
