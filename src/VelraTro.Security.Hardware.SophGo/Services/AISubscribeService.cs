@@ -63,7 +63,7 @@ namespace VelraTro.Security.Hardware.SophGo.Services
 
             await _client.SubscribeAsync<JObject>(controllerReplyTopicName, (result, serializer) =>
             {
-                string event1 = result.GetValue("Event", StringComparison.OrdinalIgnoreCase).Value<string>().ToLower();
+                string eventName = result.GetValue("Event", StringComparison.OrdinalIgnoreCase).Value<string>().ToLower();
                 string channelNumber = result.GetValue("BoardId", StringComparison.OrdinalIgnoreCase).Value<string>();
                 string ip            = result.GetValue("BoardIp", StringComparison.OrdinalIgnoreCase).Value<string>();
 
@@ -71,7 +71,7 @@ namespace VelraTro.Security.Hardware.SophGo.Services
 
                 try
                 {
-                    switch (event1)
+                    switch (eventName)
                     {
                         #region ====Schedule/PlayList====
 
@@ -245,7 +245,7 @@ namespace VelraTro.Security.Hardware.SophGo.Services
                 }
 
                 // SignalR 推送
-                _hubContext.Clients.All.SendAsync("ReceiveMessage", channelNumber, event1, model, cancellationToken);
+                _hubContext.Clients.All.SendAsync("ReceiveMessage", channelNumber, eventName, model, cancellationToken);
             }, cancellationToken);
 
             #endregion
