@@ -18,10 +18,10 @@ class AutoMapperConfigure : AutoMapperConfiguration
             .ForMember(d => d.ImageMD5, opt => opt.MapFrom(s => s.GetImageMd5()))
             .ForMember(d => d.ImageWidth, opt => opt.MapFrom(s => s.Media.MediaWidth))
             .ForMember(d => d.ImageHeight, opt => opt.MapFrom(s => s.Media.MediaHeight))
-            .ForMember(d => d.PositionX, opt => opt.MapFrom(s => s.GetLabelePositionX()))
-            .ForMember(d => d.PositionY, opt => opt.MapFrom(s => s.GetLabelePositionY()))
-            .ForMember(d => d.Width, opt => opt.MapFrom(s => s.GetLabeleWidth()))
-            .ForMember(d => d.Height, opt => opt.MapFrom(s => s.GetLabeleHeight()))
+            .ForMember(d => d.PositionX, opt => opt.MapFrom(s => s.GetLabelPositionX()))
+            .ForMember(d => d.PositionY, opt => opt.MapFrom(s => s.GetLabelPositionY()))
+            .ForMember(d => d.Width, opt => opt.MapFrom(s => s.GetLabelWidth()))
+            .ForMember(d => d.Height, opt => opt.MapFrom(s => s.GetLabelHeight()))
             .ForMember(d => d.Message, opt => opt.MapFrom(s => s.Summary))
             .ForMember(d => d.Time, opt => opt.MapFrom(s => s.Time));
     }

@@ -76,7 +76,7 @@ static class ObjectExtensions
         return filename.Trim();
     }
 
-    public static int GetLabelePositionX(this AlarmUploadRequest request)
+    public static int GetLabelPositionX(this AlarmUploadRequest request)
     {
         var value = 0;
         if (request.Media != null
@@ -91,7 +91,7 @@ static class ObjectExtensions
         return value;
     }
 
-    public static int GetLabelePositionY(this AlarmUploadRequest request)
+    public static int GetLabelPositionY(this AlarmUploadRequest request)
     {
         var value = 0;
         if (request.Media != null
@@ -106,7 +106,7 @@ static class ObjectExtensions
         return value;
     }
 
-    public static int GetLabeleWidth(this AlarmUploadRequest request)
+    public static int GetLabelWidth(this AlarmUploadRequest request)
     {
         var value = 0;
         if (request.Media != null
@@ -121,7 +121,7 @@ static class ObjectExtensions
         return value;
     }
 
-    public static int GetLabeleHeight(this AlarmUploadRequest request)
+    public static int GetLabelHeight(this AlarmUploadRequest request)
     {
         var value = 0;
         if (request.Media != null

@@ -37,7 +37,7 @@ public class AlarmRuleTests
 
         foreach (var request in new[] { threeValues, noMedia })
         {
-            Assert.Equal((0, 0, 0, 0), (request.GetLabelePositionX(), request.GetLabelePositionY(), request.GetLabeleWidth(), request.GetLabeleHeight()));
+            Assert.Equal((0, 0, 0, 0), (request.GetLabelPositionX(), request.GetLabelPositionY(), request.GetLabelWidth(), request.GetLabelHeight()));
         }
     }
 }
