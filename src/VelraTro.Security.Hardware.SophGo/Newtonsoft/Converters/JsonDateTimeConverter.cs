@@ -10,7 +10,7 @@ namespace Newtonsoft.Json.Converters
     [ExcludeFromCodeCoverage]
     internal class JsonDateTimeConverter : DateTimeConverterBase
     {
-        const string REGEX_NUMBERIC = @"^[+-]?[0-9]+$";
+        const string REGEX_NUMERIC = @"^[+-]?[0-9]+$";
 
         public override object ReadJson(JsonReader reader, Type objectType, object? existingValue, JsonSerializer serializer)
         {
@@ -92,16 +92,16 @@ namespace Newtonsoft.Json.Converters
             writer.WriteValue(timestamp.ToString());
         }
 
-        private bool IsNumeric(string helper)
+        private bool IsNumeric(string value)
         {
-            Regex regex = new Regex(REGEX_NUMBERIC);
+            Regex regex = new Regex(REGEX_NUMERIC);
 
-            return regex.IsMatch(helper);
+            return regex.IsMatch(value);
         }
 
-        private DateTime ToDateTime(long ticks)
+        private DateTime ToDateTime(long milliseconds)
         {
-            DateTimeOffset dto = DateTimeOffset.FromUnixTimeMilliseconds(ticks);
+            DateTimeOffset dto = DateTimeOffset.FromUnixTimeMilliseconds(milliseconds);
             return dto.ToLocalTime().DateTime;
         }
     }
