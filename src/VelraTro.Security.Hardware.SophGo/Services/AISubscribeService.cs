@@ -40,10 +40,8 @@ namespace VelraTro.Security.Hardware.SophGo.Services
         {
             #region ====告警回调====
 
-            string topicName = "/board_ping";
-
             // 订阅心跳数据
-            await _client.SubscribeAsync<PushHeartbeatRequest>(topicName, async (result) =>
+            await _client.SubscribeAsync<PushHeartbeatRequest>("/board_ping", async (result) =>
             {
                 DeviceOnlineRequest model = new DeviceOnlineRequest
                 {
@@ -59,9 +57,7 @@ namespace VelraTro.Security.Hardware.SophGo.Services
 
             #region ====控制指令回复====
 
-            string controllerReplyTopicName = "/edge_app_controller_reply";
-
-            await _client.SubscribeAsync<JObject>(controllerReplyTopicName, (result, serializer) =>
+            await _client.SubscribeAsync<JObject>("/edge_app_controller_reply", (result, serializer) =>
             {
                 string eventName = result.GetValue("Event", StringComparison.OrdinalIgnoreCase).Value<string>().ToLower();
                 string channelNumber = result.GetValue("BoardId", StringComparison.OrdinalIgnoreCase).Value<string>();

@@ -94,8 +94,6 @@ namespace VelraTro.Security.Hardware.SophGo.Subscriber
         [CapSubscribe("PushHeartbeatBySophGo")]
         public async Task PushHeartbeatAsync(PushHeartbeatRequest request, CancellationToken cancellationToken = default)
         {
-            string dataType = "SetDeviceOnline";
-
             DeviceOnlineRequest model = new DeviceOnlineRequest
             {
                 Channel = request.BoardId,
@@ -104,7 +102,7 @@ namespace VelraTro.Security.Hardware.SophGo.Subscriber
             };
 
             // 更新设备在线状态
-            if (!await ExecuteAsync(dataType, model, cancellationToken))
+            if (!await ExecuteAsync("SetDeviceOnline", model, cancellationToken))
                 throw new FailException("更新在线状态失败");
         }
 
