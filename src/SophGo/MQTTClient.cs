@@ -165,8 +165,7 @@ namespace VelraTro.Security.Hardware.SophGo
                         }
                         else if (type == typeof(Newtonsoft.Json.Linq.JObject))
                         {
-                            var obj = Newtonsoft.Json.Linq.JObject.Parse(body);
-                            value = obj.Value<TBody>();
+                            value = Newtonsoft.Json.Linq.JObject.Parse(body).Value<TBody>();
                         }
                         else
                         {
