@@ -9,14 +9,14 @@ using VelraTro.Security.Model;
 
 namespace VelraTro.Security.Hardware.SophGo.Tests;
 
-/// <summary>The jobs of AISubscriberService, fed device frames on the in-process bus as the host feeds them.</summary>
+/// <summary>AISubscriberService, fed device frames on the in-process bus as the host feeds them.</summary>
 [Collection("host")]
-public class BusJobTests
+public class BusTests
 {
     private readonly TestHost _host;
     private readonly ICapPublisher _bus;
 
-    public BusJobTests(MosquittoFixture broker)
+    public BusTests(MosquittoFixture broker)
     {
         _host = new TestHost(broker.Port);
         _bus = _host.Host.Services.GetRequiredService<ICapPublisher>();

@@ -10,16 +10,16 @@ using VelraTro.Security.Model;
 
 namespace VelraTro.Security.Hardware.SophGo.Tests;
 
-/// <summary>The MQTT jobs, through the started host, with a second MQTTnet client in the box's place.</summary>
+/// <summary>The MQTT side of the plug-in, through the started host, with a second MQTTnet client in the box's place.</summary>
 [Collection("host")]
-public class MqttJobTests : IAsyncLifetime
+public class MqttTests : IAsyncLifetime
 {
     private readonly int _port;
     private readonly TestHost _host;
     private readonly IMqttClient _box = new MqttClientFactory().CreateMqttClient();
     private readonly Channel<(string Topic, string Body)> _boxInbox = Channel.CreateUnbounded<(string, string)>();
 
-    public MqttJobTests(MosquittoFixture broker)
+    public MqttTests(MosquittoFixture broker)
     {
         _port = broker.Port;
         _host = new TestHost(broker.Port);
